@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class PlaneTriggerScript : MonoBehaviour 
+{
+	public bool cubeEntered = false;
+
+
+	/// <summary>
+	/// Any collider entering the trigger counts; the other object's tag or type is not checked.
+	/// </summary>
+	void    OnTriggerEnter(Collider other)
+	{
+		cubeEntered =   true;
+		// Zeroes this object's own velocity, stopping it dead on entry.
+		transform.gameObject.rigidbody.velocity = new Vector3 (0, 0, 0);
+	}
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

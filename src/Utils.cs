@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class Utils {
+	private const float c_screenWidth = 800.0f;
+	private const float c_screenHeight = 480.0f;
+
+	/// <summary>
+	/// Maps an 800x480 design coordinate to the current screen; 400 on a 1600-wide screen gives
+	/// 800.
+	/// </summary>
+	public static float getX (float valX) {
+		float val1 = (valX/c_screenWidth)*100.0f;
+		return (val1/100.0f)*Screen.width;
+	}
+
+	public static float getY (float valY) {
+		float val1 = (valY/c_screenHeight)*100.0f;
+		return (val1/100.0f)*Screen.height;
+	}
+
+	public bool isBackKeyPressed () {
+		return (Input.GetKeyDown (KeyCode.Escape));
+	}
+
+	public static float percX(float valX){
+		float val1 = (valX/c_screenWidth)*100.0f;
+		return (val1/100.0f)*Screen.width;
+	}
+
+	public static float percY(float valY){
+		float val1 = (valY/c_screenHeight)*100.0f;
+		return (val1/100.0f)*Screen.height;
+	}
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class carCollisionChecking : MonoBehaviour
+{
+		private bool collided;
+		private GameObject bus;
+		private float distance1;
+
+		// Use this for initialization
+		void Start ()
+		{
+				collided = false;
+		}
+
+		void Awake ()
+		{
+			
+		}
+
+		// Update is called once per frame
+		void Update ()
+		{
+			// Looks up CarDistance by name every frame; it must exist and carry a CArs component.
+			bus = GameObject.Find ("CarDistance").GetComponent < CArs > ().CurrentBus ();
+			if (bus)
+				distance1 = Vector3.Distance (bus.transform.position, gameObject.transform.position);
+				// Not guarded by the bus check, so the last distance is reused when no bus is
+				// found.
+				if (distance1 < 20 && !collided) {
+					print ("Truck has collided");
+					collided = true;
+					// Stops following the spline and hands the body to physics so it can react to
+					// the hit.
+					gameObject.GetComponent<SWS.splineMove> ().enabled=false;
+					gameObject.GetComponent<SWS.splineMove> ().Pause ();
+					gameObject.GetComponent<Rigidbody> ().isKinematic = false;
+				}
+			}	
+}
