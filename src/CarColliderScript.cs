@@ -170,11 +170,10 @@ public class CarColliderScript : MonoBehaviour
 
                         if (totalCars > 1)
                         {
-                            // Moves the active trailer collider to the next index and passes the
-                            // index to the "MAIN" object's SwitchCar.
-                            trailerColliders.GetChild(colliderCount - 1).gameObject.SetActive(false);
-                            trailerColliders.GetChild(colliderCount).gameObject.SetActive(true);
-                            GameObject.Find("MAIN").SendMessage("SwitchCar", colliderCount);
+                            // Shows the next trailer collider (the one just filled is hidden above) and
+                            // passes its index to the "MAIN" object's SwitchCar.
+                            trailerColliders.GetChild(colliderCount + 1).gameObject.SetActive(true);
+                            GameObject.Find("MAIN").SendMessage("SwitchCar", colliderCount + 1);
                         }
                         else if (Application.loadedLevelName.Equals("Level5") && GameConstants.level8)
                         {
@@ -342,7 +341,7 @@ public class CarColliderScript : MonoBehaviour
 
     public void walkingAnimation()
     {
-        
+        passenger.GetComponent<Animator>().SetBool("canWalk", true);
 
     }
 

@@ -1,5 +1,5 @@
 // Stand-ins for asset-store plugins and the engine's sample assets that the scripts name: the
-// waypoint mover (SWS) and the sample vehicles' controller and buttons (UnitySampleAssets).
+// waypoint mover (SWS) and the sample vehicles' controllers and buttons (UnitySampleAssets).
 using UnityEngine;
 
 namespace SWS
@@ -32,6 +32,12 @@ namespace UnitySampleAssets.CrossPlatformInput
 
 namespace UnitySampleAssets.Vehicles.Car
 {
-    // The namespace alone: TimerScript names it and calls nothing in it.
-    internal static class Namespace { }
+    /// <summary>The driving controls on "MAIN": keeps the index of the car now driven and whether its input was reset.</summary>
+    public class CarUserControl : MonoBehaviour
+    {
+        internal int carIndex;
+        internal bool inputReset;
+        public void SwitchCar(int index) { carIndex = index; }
+        public void ResetValues() { inputReset = true; }
+    }
 }
