@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Counts boxes delivered into this target, and finishes the task once GameConstants.numOfBoxes
+/// Counts boxes delivered into this target, and finishes the task once GameConstants.numOfTotalBoxes
 /// have arrived.
 /// </summary>
 public class BoxTargetScript : MonoBehaviour {
@@ -32,7 +32,7 @@ public class BoxTargetScript : MonoBehaviour {
             numOfBoxes++;
             // With numOfBoxes at 3 of 3 this is false and the task completes. Below that, the
             // arrow points back to the Boxes.
-            if (numOfBoxes < GameConstants.numOfBoxes)
+            if (numOfBoxes < GameConstants.numOfTotalBoxes)
             {
 				GameObject.Find("PlayerArrow").SendMessage("ChangeTarget",GameObject.Find("Boxes"));
                 targetArrow.SetActive(true);

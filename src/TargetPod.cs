@@ -14,4 +14,8 @@ public class TargetPod : MonoBehaviour {
 		// Turns this object's forward axis toward the target every frame.
 		this.transform.LookAt (arrowTarget.transform);
 	}
+
+	public void ChangeTarget (GameObject target) {
+		arrowTarget = target;
+	}
 }
