@@ -1,5 +1,6 @@
-// Stand-ins for asset-store plugins and the engine's sample assets that the scripts name: the
-// waypoint mover (SWS) and the sample vehicles' controllers and buttons (UnitySampleAssets).
+// Stand-ins for asset-store plugins and the engine's sample and standard assets that the scripts
+// name: the waypoint mover (SWS), the sample vehicles' controllers, buttons and camera rig
+// (UnitySampleAssets), and the standard assets' follow camera (SmoothFollow).
 using UnityEngine;
 
 namespace SWS
@@ -28,6 +29,21 @@ namespace UnitySampleAssets.CrossPlatformInput
         internal bool gameFailorComplete;
         public void SetgameFailorComplete(bool value) { gameFailorComplete = value; }
     }
+}
+
+namespace UnitySampleAssets.Cameras
+{
+    /// <summary>The plane's camera rig: it stops following (disables itself) once the plane is destroyed.</summary>
+    public class CameraRig : MonoBehaviour
+    {
+        public void PlaneDestroyed() { enabled = false; }
+    }
+}
+
+/// <summary>The standard assets' follow camera: disableSF stops its following (disables it).</summary>
+public class SmoothFollow : MonoBehaviour
+{
+    public void disableSF() { enabled = false; }
 }
 
 namespace UnitySampleAssets.Vehicles.Car
