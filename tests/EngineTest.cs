@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -37,5 +38,16 @@ public abstract class EngineTest
     protected static T Make<T>(string name, GameObject parent = null) where T : Component
     {
         return Make(name, parent).AddComponent<T>();
+    }
+
+    /// <summary>Gives each empty GameObject field of the script an object of that name, with an Animator.</summary>
+    protected static void MakeFields(Component script, Func<string, bool> active)
+    {
+        foreach (var field in script.GetType().GetFields().Where(f => f.FieldType == typeof(GameObject) && f.GetValue(script) == null))
+        {
+            GameObject o = Make(field.Name, null, active(field.Name));
+            o.AddComponent<Animator>();
+            field.SetValue(script, o);
+        }
     }
 }

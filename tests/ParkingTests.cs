@@ -30,12 +30,7 @@ public class ParkingTests : EngineTest
             trigger.bus1 = body;
             trigger.totalCars = totalCars;
             trigger.passengerSpawnObj = Make("Spawn").transform;
-            foreach (var field in typeof(CarColliderScript).GetFields().Where(f => f.FieldType == typeof(GameObject) && f.GetValue(trigger) == null))
-            {
-                GameObject o = Make(field.Name, null, !hiddenAtStart.Contains(field.Name));
-                o.AddComponent<Animator>();
-                field.SetValue(trigger, o);
-            }
+            MakeFields(trigger, name => !hiddenAtStart.Contains(name));
         });
     }
 

@@ -25,8 +25,7 @@ public class PlaneTests : EngineTest
             plane.gameObject.AddComponent<Rigidbody>();
             plane.leftButtonHandler = Make("LeftButton");
             plane.leftButtonHandler.AddComponent<ButtonHandler>();
-            foreach (var field in typeof(PlaneCollisionDetection).GetFields().Where(f => f.FieldType == typeof(GameObject) && f.GetValue(plane) == null))
-                field.SetValue(plane, Make(field.Name, null, false));
+            MakeFields(plane, name => false);
             plane.gates = new GameObject[0];
         });
     }
