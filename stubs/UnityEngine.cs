@@ -248,8 +248,8 @@ namespace UnityEngine
         static Vector3 Euler(Q q)
         {
             N3 f = N3.Transform(N3.UnitZ, q), u = N3.Transform(N3.UnitY, q), r = N3.Transform(N3.UnitX, q);
-            double x = Math.Asin(Math.Max(-1, Math.Min(1, -f.Y)));
-            if (Math.Abs(Math.Cos(x)) < 1e-5) return new Vector3(Degrees(x), Degrees(Math.Atan2(-r.Z, r.X)), 0);
+            double level = Math.Sqrt(f.X * f.X + f.Z * f.Z), x = Math.Atan2(-f.Y, level);
+            if (level < 1e-5) return new Vector3(Degrees(x), Degrees(Math.Atan2(-r.Z, r.X)), 0);
             return new Vector3(Degrees(x), Degrees(Math.Atan2(f.X, f.Z)), Degrees(Math.Atan2(r.Y, u.Y)));
         }
 

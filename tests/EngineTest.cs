@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -9,13 +10,19 @@ using Xunit;
 /// <summary>Each test starts from a reset engine, the game's statics at their first values, and a fresh console.</summary>
 public abstract class EngineTest
 {
+    static readonly (FieldInfo, object)[] firstValues = typeof(GameConstants).Assembly.GetTypes()
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(f => !f.IsLiteral).Select(f => (f, f.GetValue(null))).ToArray();
+
     protected readonly StringWriter console = new StringWriter();
+
+    /// <summary>When the step that the test times was taken.</summary>
+    protected float start;
 
     protected EngineTest()
     {
         Engine.Reset();
-        foreach (Type type in typeof(GameConstants).Assembly.GetTypes())
-            if (type.TypeInitializer != null) type.TypeInitializer.Invoke(null, null);
+        foreach (var (field, value) in firstValues) field.SetValue(null, value);
         Console.SetOut(console);
     }
 
@@ -35,9 +42,20 @@ public abstract class EngineTest
         return o;
     }
 
-    protected static T Make<T>(string name, GameObject parent = null) where T : Component
+    protected static T Make<T>(string name, GameObject parent = null) where T : Component { return Make(name, parent).AddComponent<T>(); }
+
+    protected static void RunTo(float time)
     {
-        return Make(name, parent).AddComponent<T>();
+        while (Time.timeSinceLevelLoad < time) Engine.Frame();
+    }
+
+    /// <summary>Asserts that the object shows that many seconds after start, and not before.</summary>
+    protected void Within(float seconds, GameObject shown)
+    {
+        RunTo(start + seconds - 0.05f);
+        Assert.False(shown.activeSelf);
+        RunTo(start + seconds + 0.05f);
+        Assert.True(shown.activeSelf);
     }
 
     /// <summary>Gives each empty GameObject field of the script an object of that name, with an Animator.</summary>

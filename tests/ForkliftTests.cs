@@ -20,13 +20,10 @@ public class ForkliftTests : EngineTest
             Make("LiftMode").AddComponent<Animator>();
             Make("ForkLift Data");
             forklift = Make<ForkliftCollisionScript>("Forklift");
-            forklift.controls = Make("Controls");
-            GameObject spot = Make("TargetSpot");
-            spot.AddComponent<Rigidbody>();
-            target = spot.AddComponent<BoxTargetScript>();
-            target.controls = forklift.controls;
-            target.levelCompleteDialog = Make("LevelCompleteDialog", null, false);
-            target.planeData = Make("Plane Data", null, false);
+            MakeFields(forklift, name => true);
+            target = Make<BoxTargetScript>("TargetSpot");
+            target.gameObject.AddComponent<Rigidbody>();
+            MakeFields(target, name => name == "controls");
             arrow = Make<TargetPod>("PlayerArrow");
             arrow.arrowTarget = boxes;
         });
@@ -34,7 +31,12 @@ public class ForkliftTests : EngineTest
 
     Collider Box(int n) { return boxes.transform.GetChild(n - 1).GetComponent<Collider>(); }
     void Pick(int n) { forklift.SendMessage("OnCollisionEnter", new Collision(Box(n))); }
-    void Deliver(int n) { target.SendMessage("OnTriggerEnter", Box(n)); }
+
+    void Deliver(int n)
+    {
+        start = Time.timeSinceLevelLoad;
+        target.SendMessage("OnTriggerEnter", Box(n));
+    }
 
     [Fact]
     public void PickedBoxesAreDeliveredUntilAllAreInThenTheLevelCompletes()
@@ -43,75 +45,52 @@ public class ForkliftTests : EngineTest
         GameObject.Find("TargetBoxes").transform.position = new Vector3(10, 0, 0);
         Pick(1);
         Engine.Frame();
-        Assert.True(target.gameObject.activeSelf);
-        Assert.False(GameObject.Find("TargetArrow"));
+        Assert.True(target.gameObject.activeSelf && !GameObject.Find("TargetArrow"));
         Assert.Equal("TargetBoxes", arrow.arrowTarget.name);
         Assert.Equal(90, arrow.transform.eulerAngles.y, 3);
 
         Deliver(1);
         Assert.Equal("Boxes", arrow.arrowTarget.name);
-        Assert.False(target.gameObject.activeSelf);
-        Assert.True(GameObject.Find("TargetArrow"));
+        Assert.True(!target.gameObject.activeSelf && GameObject.Find("TargetArrow"));
 
         Pick(2);
         Deliver(2);
         Assert.True(target.rigidbody.isKinematic);
-        Assert.False(forklift.controls.activeSelf || GameObject.Find("LiftMode"));
-        Engine.Run(0.9f);
-        Assert.False(target.levelCompleteDialog.activeSelf);
-        Engine.Run(0.2f);
-        Assert.True(target.levelCompleteDialog.activeSelf);
+        Assert.False(target.controls.activeSelf || GameObject.Find("LiftMode"));
+        Within(1, target.levelCompleteDialog);
         Assert.DoesNotContain("Error", console.ToString());
     }
 
     [Fact]
-    public void LevelsNamedWithTenGoBackToThePlane()
-    {
-        Build("Level10", 1);
-        Pick(1);
-        Deliver(1);
-        Assert.Null(GameObject.Find("ForkLift Data"));
-        Assert.True(target.planeData.activeSelf);
-        Engine.Run(1.5f);
-        Assert.False(target.levelCompleteDialog.activeSelf);
-    }
-
-    [Fact]
-    public void Level2PlaysTheLiftModeAnimationOnTheTargetSpot()
+    public void Level2PlaysTheLiftModeAndLevelsNamedWithTenGoBackToThePlane()
     {
         Build("Level2", 1);
         forklift.SendMessage("OnTriggerEnter", target.gameObject.AddComponent<Collider>());
-        Assert.False(forklift.controls.activeSelf);
-        Assert.True(GameObject.Find("LiftMode").GetComponent<Animator>().GetBool("PlayAnim"));
+        Assert.True(!forklift.controls.activeSelf && GameObject.Find("LiftMode").GetComponent<Animator>().GetBool("PlayAnim"));
+        Build("Level10", 1);
+        Pick(1);
+        Deliver(1);
+        Engine.Run(1.5f);
+        Assert.True(target.planeData.activeSelf && !target.levelCompleteDialog.activeSelf && !GameObject.Find("ForkLift Data"));
     }
 
     [Fact]
-    public void ForkModeSwapsTheControlsAndResetsTheDrivingInputAfterATenthOfASecond()
+    public void ForkModeSwapsTheControlsResetsTheDrivingInputAndTheForkStaysInItsBounds()
     {
         ForkLift_ModeScript mode = Make<ForkLift_ModeScript>("ModeButton");
         mode.gameObject.AddComponent<Animator>().SetBool("PlayAnim", true);
-        mode.mainControls = Make("MainControls");
-        mode.forkControls = Make("ForkControls", null, false);
+        MakeFields(mode, name => name != "forkControls");
         CarUserControl main = Make<CarUserControl>("MAIN");
         Engine.Frame();
-
         mode.FL_Mode();
-        Assert.False(mode.mainControls.activeSelf || mode.GetComponent<Animator>().GetBool("PlayAnim"));
-        Assert.True(mode.forkControls.activeSelf);
+        Assert.False(mode.mainControls.activeSelf || !mode.forkControls.activeSelf || mode.GetComponent<Animator>().GetBool("PlayAnim"));
         mode.FL_Mode();
-        Assert.True(mode.mainControls.activeSelf);
-        Assert.False(mode.forkControls.activeSelf);
+        Assert.True(mode.mainControls.activeSelf && !mode.forkControls.activeSelf);
         Engine.Run(0.05f);
         Assert.False(main.inputReset);
         Engine.Run(0.1f);
         Assert.True(main.inputReset);
-    }
 
-    [Fact]
-    public void TheForkMovesBetweenItsBounds()
-    {
-        ForkLift_ModeScript mode = Make<ForkLift_ModeScript>("ModeButton");
-        mode.Forklift = Make("Fork");
         mode.Forklift.transform.localPosition = new Vector3(0, 2, 0);
         mode.FL_Up_1();
         Engine.Run(3);

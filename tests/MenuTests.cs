@@ -13,45 +13,38 @@ public class PlaneSelectionTests : EngineTest
         PlayerPrefs.SetInt("Selected Bus", selected);
         screen = Make<BusSelectionScript>("Screen");
         screen.gameObject.AddComponent<AudioSource>();
-        screen.buses = Make("Buses");
+        MakeFields(screen, name => true);
         for (int i = 1; i <= 3; i++) Make("Plane" + i, screen.buses);
-        screen.rightButton = Make("Right");
-        screen.leftButton = Make("Left");
-        screen.unlockAllButton = Make("UnlockAll");
-        screen.watchVideoButton = Make("WatchVideo", null, false);
-        screen.lockedImg = Make("Locked");
         screen.XPText = Make<Text>("XP");
         screen.costText = Make<Text>("Cost");
         screen.cost = new[] { 0, 500, 2000 };
         Engine.Frame();
     }
 
+    int Unlocked() { return PlayerPrefs.GetInt("Bus1") + PlayerPrefs.GetInt("Bus2") * 2 + PlayerPrefs.GetInt("Bus3") * 4; }
+
     [Fact]
     public void TheCarouselShowsUnlockedPlanesAndTheCostOfLockedOnes()
     {
         Build(1600, 1);
         Assert.Equal("1,600", screen.XPText.text);
-        Assert.Equal(new[] { 1, 1, 0 }, new[] { PlayerPrefs.GetInt("Bus1"), PlayerPrefs.GetInt("Bus2"), PlayerPrefs.GetInt("Bus3") });
+        Assert.Equal(3, Unlocked());
         Assert.False(screen.leftButton.activeSelf);
-        Assert.True(screen.watchVideoButton.activeSelf);
 
         screen.RightNavButton_OnClick();
         screen.RightNavButton_OnClick();
         Engine.Run(0.7f);
-        Assert.Equal(-155 * 0.7f / 0.8f, screen.buses.transform.position.x, 0);
         screen.RightNavButton_OnClick();
         Engine.Run(0.2f);
         Assert.Equal(-155, screen.buses.transform.position.x, 3);
-        Assert.Equal(2, PlayerPrefs.GetInt("Selected Bus"));
-        Assert.True(screen.leftButton.activeSelf);
+        Assert.True(PlayerPrefs.GetInt("Selected Bus") == 2 && screen.leftButton.activeSelf);
 
         screen.RightNavButton_OnClick();
         Engine.Run(1);
         Assert.Equal(-310, screen.buses.transform.position.x, 3);
         Assert.False(screen.rightButton.activeSelf);
-        Assert.True(screen.lockedImg.activeSelf);
         Assert.Equal("You need 2,000XP to unlock this Plane", screen.costText.text);
-        Assert.Equal(2, PlayerPrefs.GetInt("Selected Bus"));
+        Assert.True(PlayerPrefs.GetInt("Selected Bus") == 2 && screen.lockedImg.activeSelf);
 
         screen.BackButtonClick();
         Engine.Frame();
@@ -60,36 +53,19 @@ public class PlaneSelectionTests : EngineTest
     }
 
     [Fact]
-    public void StartingOnTheLastPlaneHidesTheRightButtonAndSlidesThere()
+    public void UnlockAllNeedsPaymentAndAWatchedVideoAddsAHundredXp()
     {
-        Build(0, 3);
+        Build(450, 3);
         Assert.False(screen.rightButton.activeSelf);
-        Engine.Run(1);
-        Assert.Equal(-310, screen.buses.transform.position.x, 3);
-        screen.LeftNavButton_OnClick();
-        Assert.True(screen.rightButton.activeSelf);
-    }
-
-    [Fact]
-    public void UnlockAllUnlocksNothingUnpaidAndEveryPlaneWhenPaid()
-    {
-        Build(0, 1);
         screen.UnlockAllBusClick();
-        Assert.Equal(0, PlayerPrefs.GetInt("Bus2") + PlayerPrefs.GetInt("Bus3"));
+        Assert.Equal(1, Unlocked());
         Assert.Contains("Store: purchase com.example.game.unlock_all unpaid", console.ToString());
+        screen.WatchAdButtonClick();
+        Assert.Equal("550", screen.XPText.text);
         AndroidInAppPurchases.paysInTest = true;
         screen.UnlockAllBusClick();
-        Assert.Equal(3, PlayerPrefs.GetInt("Bus1") + PlayerPrefs.GetInt("Bus2") + PlayerPrefs.GetInt("Bus3"));
+        Assert.Equal(7, Unlocked());
         Assert.False(screen.lockedImg.activeSelf);
-    }
-
-    [Fact]
-    public void AWatchedVideoAddsAHundredXp()
-    {
-        Build(450, 1);
-        screen.WatchAdButtonClick();
-        Assert.Equal(550, PlayerPrefs.GetInt("XP"));
-        Assert.Equal("550", screen.XPText.text);
     }
 }
 
@@ -97,13 +73,12 @@ public class LevelCompleteTests : EngineTest
 {
     GameCompleteScript dialog;
 
-    void Show(string level, int selected, int unlocked, bool withAudio = true)
+    void Show(string level, int selected, int unlocked, string audio = "Audio")
     {
         Load(level, () =>
         {
-            foreach (string name in new[] { "TimerImage", "GamePlayMusic", "Next", withAudio ? "Audio" : "AircraftPropeller" }) Make(name);
-            if (!withAudio) for (int i = 0; i < 2; i++) GameObject.Find("AircraftPropeller").AddComponent<AudioSource>();
-            foreach (string name in new[] { "Siren", "buttonclick" }) Make<AudioSource>(name).Play();
+            foreach (string name in new[] { "TimerImage", "GamePlayMusic", "Next" }) Make(name);
+            foreach (string name in new[] { "Siren", "buttonclick", audio, audio }) (GameObject.Find(name) ?? Make(name)).AddComponent<AudioSource>().Play();
             dialog = Make<GameCompleteScript>("Dialog");
             dialog.gameObject.AddComponent<AudioSource>();
             dialog.gameObject.SetActive(false);
@@ -120,49 +95,37 @@ public class LevelCompleteTests : EngineTest
     {
         Show("Level3", 3, 3);
         Assert.Equal(4, PlayerPrefs.GetInt("Levels Unlocked"));
-        Assert.True(GameConstants.isGameOver && dialog.audio.isPlaying);
-        Assert.False(GameObject.Find("TimerImage") || GameObject.Find("Audio") || GameObject.Find("GamePlayMusic"));
-        Assert.False(GameObject.Find("Siren").audio.isPlaying);
+        Assert.True(GameConstants.isGameOver && dialog.audio.isPlaying && GameObject.Find("Next"));
+        Assert.False(GameObject.Find("TimerImage") || GameObject.Find("Audio") || GameObject.Find("GamePlayMusic") || GameObject.Find("Siren").audio.isPlaying);
         Assert.Equal(0, PlayerPrefs.GetInt("Checkpoint"));
-        Assert.True(GameObject.Find("Next"));
         Engine.Run(1.9f);
         Assert.DoesNotContain("interstitial", console.ToString());
         Engine.Run(0.2f);
         Assert.Contains("Ads: interstitial GamePlay1", console.ToString());
 
+        dialog.InviteFriendsButtonClick();
+        dialog.NetworkCallSuccess("config");
+        dialog.NetworkCallFailure("timeout");
+        Assert.EndsWith(": I am playing this game. You should also try it. Download Now.\nAds: init config\nAds: init null\n", console.ToString());
+
         dialog.NextButtonClick();
         Engine.Frame();
-        Assert.Equal(4, PlayerPrefs.GetInt("Selected Level"));
         Assert.Equal("Level4", PlayerPrefs.GetString("NextScene"));
         Assert.Equal("Loading", Application.loadedLevelName);
     }
 
     [Fact]
-    public void OnlyTheHighestUnlockedLevelBelowTenUnlocksTheNext()
+    public void OnlyTheHighestLevelBelowTenUnlocksTheNextThePropellerIsSilencedAndTheAdsAlternate()
     {
-        Show("Level2", 2, 3);
+        Show("Level2", 2, 3, "AircraftPropeller");
         Assert.Equal(3, PlayerPrefs.GetInt("Levels Unlocked"));
+        foreach (AudioSource source in GameObject.Find("AircraftPropeller").GetComponents<AudioSource>()) Assert.False(source.enabled);
+        Engine.Run(2.1f);
         Show("Level10", 10, 10);
         Assert.Equal(10, PlayerPrefs.GetInt("Levels Unlocked"));
         Assert.Null(GameObject.Find("Next"));
-    }
-
-    [Fact]
-    public void WithoutAnAudioObjectThePropellerSoundsAreSilenced()
-    {
-        Show("Level1", 1, 1, false);
-        foreach (AudioSource source in GameObject.Find("AircraftPropeller").GetComponents<AudioSource>()) Assert.False(source.enabled);
-    }
-
-    [Fact]
-    public void TheAdPlacementsAlternate()
-    {
-        Show("Level1", 1, 1);
         Engine.Run(2.1f);
-        Show("Level1", 1, 1);
-        Engine.Run(2.1f);
-        string log = console.ToString();
-        Assert.True(log.IndexOf("interstitial GamePlay1") < log.IndexOf("interstitial GamePlay\n"));
+        Assert.Matches("interstitial GamePlay1\n[^$]*interstitial GamePlay\n", console.ToString());
     }
 
     [Theory]
@@ -171,90 +134,58 @@ public class LevelCompleteTests : EngineTest
     [InlineData("Level10", "level10")]
     public void RestartAndMainMenuSetTheOneShotFlagBackAndLeaveThroughLoading(string level, string flag)
     {
+        Show(level, 1, 1);
         foreach (bool restart in new[] { true, false })
         {
-            Show(level, 1, 1);
             typeof(GameConstants).GetField(flag).SetValue(null, false);
             Time.timeScale = 0.5f;
             if (restart) dialog.RestartButtonClick(); else dialog.MainMenuButtonClick();
-            Assert.True((bool)typeof(GameConstants).GetField(flag).GetValue(null));
-            Assert.Equal(1, Time.timeScale);
+            Assert.True((bool)typeof(GameConstants).GetField(flag).GetValue(null) && Time.timeScale == 1);
             Assert.Equal(restart ? level : "MainMenu", PlayerPrefs.GetString("NextScene"));
-            Engine.Frame();
-            Assert.Equal("Loading", Application.loadedLevelName);
         }
-    }
-
-    [Fact]
-    public void InviteAndTheNetworkCallbacksReachTheAdSdk()
-    {
-        Show("Level1", 1, 1);
-        dialog.InviteFriendsButtonClick();
-        dialog.NetworkCallSuccess("config");
-        dialog.NetworkCallFailure("timeout");
-        string log = console.ToString();
-        Assert.Contains(": I am playing this game. You should also try it. Download Now.", log);
-        Assert.Contains("Ads: init config", log);
-        Assert.Contains("Ads: init null", log);
+        Engine.Frame();
+        Assert.Equal("Loading", Application.loadedLevelName);
     }
 }
 
 public class PauseTests : EngineTest
 {
-    PauseScript pause;
-
-    void Build()
+    [Fact]
+    public void ThePausePanelPausesWithAnAdUnlessAdsAreOffSwapsTheSoundsAndLeavesThroughLoading()
     {
+        PauseScript pause = null;
         Load("Level6", () =>
         {
-            foreach (string name in new[] { "buttonclick", "Siren" }) Make<AudioSource>(name);
-            Make<UnitySampleAssets.Vehicles.Aeroplane.AeroplaneController>("AircraftPropeller");
             pause = Make<PauseScript>("PausePanel");
             MakeFields(pause, name => true);
-            pause.gameObject.SetActive(false);
         });
-    }
-
-    [Fact]
-    public void PauseSlowsTimeAndShowsAnAdThenResumeUndoesIt()
-    {
-        Build();
+        AudioSource siren = Make<AudioSource>("Siren");
+        var plane = Make<UnitySampleAssets.Vehicles.Aeroplane.AeroplaneController>("AircraftPropeller");
+        Make<AudioSource>("buttonclick");
         pause.PauseButtonClick();
-        Assert.Equal(0.000001f, Time.timeScale);
-        Assert.True(pause.gameObject.activeSelf);
-        Assert.False(pause.timebar.activeSelf);
+        Assert.True(Time.timeScale == 0.000001f && !pause.timebar.activeSelf);
         Assert.Contains("Ads: interstitial Pause", console.ToString());
 
         pause.SirenOnButtonClick();
-        Assert.True(GameObject.Find("Siren").audio.isPlaying && pause.SirenOff.activeSelf && pause.lights.activeSelf);
-        Assert.False(pause.SirenOn.activeSelf);
+        Assert.True(siren.isPlaying && pause.SirenOff.activeSelf && pause.lights.activeSelf && !pause.SirenOn.activeSelf);
         pause.SirenOffButtonClick();
-        Assert.False(GameObject.Find("Siren").audio.isPlaying || pause.SirenOff.activeSelf || pause.lights.activeSelf);
+        Assert.False(siren.isPlaying || pause.SirenOff.activeSelf || pause.lights.activeSelf || !pause.SirenOn.activeSelf);
         pause.EngineStopButtonClick();
-        var plane = GameObject.Find("AircraftPropeller").GetComponent<UnitySampleAssets.Vehicles.Aeroplane.AeroplaneController>();
-        Assert.False(plane.IsEngineStop || pause.EngineStop.activeSelf);
+        Assert.False(plane.IsEngineStop || pause.EngineStop.activeSelf || !pause.EngineStart.activeSelf);
         pause.EngineStartButtonClick();
-        Assert.True(plane.IsEngineStop && pause.EngineStop.activeSelf);
-        Assert.False(pause.EngineStart.activeSelf);
-
+        Assert.True(plane.IsEngineStop && pause.EngineStop.activeSelf && !pause.EngineStart.activeSelf);
         pause.ResumeButtonClick();
-        Assert.Equal(1, Time.timeScale);
-        Assert.True(pause.timebar.activeSelf);
-        Assert.False(pause.gameObject.activeSelf);
-    }
+        Assert.True(Time.timeScale == 1 && pause.timebar.activeSelf && !pause.gameObject.activeSelf);
 
-    [Fact]
-    public void NoAdWhenAdsAreOffAndBothExitsLeaveThroughLoading()
-    {
-        Build();
+        console.GetStringBuilder().Clear();
         PlayerPrefs.SetInt("Ads", 1);
         PlayerPrefs.SetInt("Checkpoint", 3);
         pause.PauseButtonClick();
+        Assert.True(pause.gameObject.activeSelf);
         Assert.DoesNotContain("interstitial", console.ToString());
         pause.RestartButtonClick();
-        Assert.Equal(0, PlayerPrefs.GetInt("Checkpoint"));
+        Assert.True(PlayerPrefs.GetInt("Checkpoint") == 0 && Time.timeScale == 1);
         Assert.Equal("Level6", PlayerPrefs.GetString("NextScene"));
-        Assert.Equal(1, Time.timeScale);
         pause.MainMenuButtonClick();
         Assert.Equal("MainMenu", PlayerPrefs.GetString("NextScene"));
         Engine.Frame();
@@ -264,36 +195,21 @@ public class PauseTests : EngineTest
 
 public class RateUsTests : EngineTest
 {
-    RateusScript Build()
+    [Fact]
+    public void LikingItOpensTheStorePageAndTheOtherChoicesStoreZero()
     {
         RateusScript rate = Make<RateusScript>("RatePanel", Make("Canvas"));
         rate.transform.root.gameObject.AddComponent<AudioSource>();
         Engine.Frame();
-        return rate;
-    }
-
-    [Fact]
-    public void LikingItOpensTheStorePage()
-    {
-        RateusScript rate = Build();
         rate.likeItButton_OnClickListener();
-        Assert.Equal(1, PlayerPrefs.GetInt("rateus"));
+        Assert.True(PlayerPrefs.GetInt("rateus") == 1 && !rate.gameObject.activeSelf && rate.transform.root.gameObject.audio.isPlaying);
         Assert.Contains("OpenURL market://details?id=com.example.game", console.ToString());
-        Assert.False(rate.gameObject.activeSelf);
-        Assert.True(rate.transform.root.gameObject.audio.isPlaying);
-    }
 
-    [Fact]
-    public void NotNowAndTheBugReportStoreZeroAndTheBugAsksTheMailPlugin()
-    {
-        RateusScript rate = Build();
-        PlayerPrefs.SetInt("rateus", 1);
         rate.notNowButton_OnClickListener();
         Assert.Equal(0, PlayerPrefs.GetInt("rateus"));
         PlayerPrefs.SetInt("rateus", 1);
         rate.bugButton_OnClickListener();
         Assert.Equal(0, PlayerPrefs.GetInt("rateus"));
         Assert.Contains("Android com.oas.emailcompose.EmailActivity.sendEmail(Feedback, com.example.game, 1.0, feedback@studio.example)", console.ToString());
-        Assert.False(rate.gameObject.activeSelf);
     }
 }

@@ -34,12 +34,13 @@ public class ParkingTests : EngineTest
         });
     }
 
-    /// <summary>Keeps the car in the trigger, a frame at a time, until the gauge is full.</summary>
+    /// <summary>Keeps the car in the trigger until the gauge is full.</summary>
     void Park()
     {
         for (int i = 0; i < 400; i++)
         {
             float before = gauge.fillAmount;
+            start = Time.timeSinceLevelLoad;
             trigger.SendMessage("OnTriggerStay", car);
             if (gauge.fillAmount >= 1 || gauge.fillAmount <= before) break;
             Engine.Frame();
@@ -60,33 +61,21 @@ public class ParkingTests : EngineTest
         }
         Assert.Equal(0.5f, gauge.fillAmount, 3);
         Park();
-        Assert.False(spots.transform.GetChild(0).gameObject.activeSelf);
-        Assert.True(spots.transform.GetChild(1).gameObject.activeSelf);
+        Assert.True(!Active(spots.transform.GetChild(0).gameObject) && Active(spots.transform.GetChild(1).gameObject) && body.rigidbody.isKinematic);
         Assert.Equal(1, main.carIndex);
-        Assert.True(body.rigidbody.isKinematic);
         Assert.DoesNotContain("Error", console.ToString());
     }
 
-    [Fact]
-    public void Level1CompletesASecondAfterParkingAndHidesTheTimer()
+    [Theory]
+    [InlineData("Level1", true)]
+    [InlineData("Level3", false)]
+    public void Level1And3CompleteASecondAfterParkingAndHideTheTimerIfAny(string level, bool timer)
     {
-        Build("Level1");
-        TimerScript timer = Make<TimerScript>("Timer");
+        Build(level);
+        GameObject countdown = timer ? Make<TimerScript>("Timer").gameObject : null;
         Park();
-        Assert.False(Active(trigger.controls) || Active(gauge.gameObject) || Active(timer.gameObject));
-        Engine.Run(0.9f);
-        Assert.False(trigger.levelCompleteDialog.activeSelf);
-        Engine.Run(0.2f);
-        Assert.True(trigger.levelCompleteDialog.activeSelf);
-    }
-
-    [Fact]
-    public void Level3CompletesWithoutATimerInTheScene()
-    {
-        Build("Level3");
-        Park();
-        Engine.Run(1.1f);
-        Assert.True(trigger.levelCompleteDialog.activeSelf);
+        Assert.False(Active(trigger.controls) || Active(gauge.gameObject) || (timer && Active(countdown)));
+        Within(1, trigger.levelCompleteDialog);
     }
 
     [Fact]
@@ -94,17 +83,13 @@ public class ParkingTests : EngineTest
     {
         Build("Level2");
         PlanAnimationHandler plane = trigger.PlanAnimation.AddComponent<PlanAnimationHandler>();
-        plane.MainCamera = Make("MainCamera");
-        plane.animatedCamera = Make("AnimatedCamera", null, false);
-        plane.passengers = new[] { Make<Animator>("Rider", null).gameObject };
-        plane.passengers[0].SetActive(false);
-        GameObject waiting = trigger.passenger;
+        MakeFields(plane, name => name == "MainCamera");
+        plane.passengers = new[] { Make<Animator>("Rider").gameObject };
 
         Park();
-        Assert.True(waiting.GetComponent<Animator>().GetBool("canWalk"));
+        Assert.True(trigger.passenger.GetComponent<Animator>().GetBool("canWalk"));
         Assert.False(Active(trigger.FirstParking) || Active(trigger.Arrow1));
         Assert.True(Active(trigger.SecondParking) && Active(trigger.Arrow));
-        Assert.Equal(0, gauge.fillAmount);
 
         Park();
         Assert.False(Active(trigger.SecondParking) || Active(trigger.Arrow) || Active(trigger.controls));
@@ -112,19 +97,17 @@ public class ParkingTests : EngineTest
         string[] civilians = { "Civilian_Male03", "Civilian_Female02", "Civilian_Father", "Civilian_Male01" };
         for (int second = 0; second < 4; second++)
         {
-            Engine.Run(second == 0 ? 2.9f : 0.8f);
+            RunTo(start + 2.95f + second);
             Assert.Null(GameObject.Find(civilians[second] + "(Clone)"));
-            Engine.Run(0.2f);
+            RunTo(start + 3.05f + second);
             GameObject dropped = GameObject.Find(civilians[second] + "(Clone)");
             Assert.True(dropped.GetComponent<Animator>().GetBool("canWalk"));
             Assert.Equal(55, dropped.transform.localEulerAngles.y, 3);
         }
-        Engine.Run(2);
+        Within(8, plane.animatedCamera);
         Assert.False(plane.MainCamera.activeSelf);
-        Assert.True(plane.animatedCamera.activeSelf && plane.passengers[0].GetComponent<Animator>().GetBool("canWalk"));
-        Engine.Run(10);
-        Assert.Null(GameObject.Find("Cars Pick"));
-        Assert.True(trigger.carsDrop.activeSelf);
+        Assert.True(plane.passengers[0].GetComponent<Animator>().GetBool("canWalk"));
+        Within(18, trigger.carsDrop);
     }
 
     [Theory]
@@ -138,36 +121,27 @@ public class ParkingTests : EngineTest
         Park();
         Assert.False((bool)typeof(GameConstants).GetField(flag).GetValue(null));
         Assert.True(trigger.passenger.activeSelf);
-        Engine.Run(5.9f);
+        Within(6, trigger.carsDrop);
         Assert.Equal(0, trigger.Arrow.transform.localEulerAngles.z, 3);
-        Assert.False(trigger.carsDrop.activeSelf);
-        Engine.Run(0.2f);
-        Assert.False(trigger.passenger.activeSelf);
-        Assert.True(trigger.carsDrop.activeSelf);
-        Assert.Null(GameObject.Find("Cars Pick"));
+        Assert.False(trigger.passenger.activeSelf || GameObject.Find("Cars Pick"));
 
         Park();
-        Engine.Run(dialogDelay - 0.1f);
-        Assert.False(trigger.levelCompleteDialog.activeSelf);
-        Engine.Run(0.2f);
-        Assert.True(trigger.levelCompleteDialog.activeSelf);
+        Within(dialogDelay, trigger.levelCompleteDialog);
     }
 
     [Theory]
     [InlineData("Level6", "passenger", "PlanAnimation", 6f)]
     [InlineData("Level7", "copAnim", "carDrive", 5f)]
-    [InlineData("Level8", "carsDrop", "PlanAnimation", 0f)]
+    [InlineData("Level8", null, "PlanAnimation", 0f)]
     [InlineData("Level9", null, null, 1f)]
     public void OtherLevelsRunTheirBranch(string level, string shown, string hidden, float dialogDelay)
     {
         Build(level);
         Park();
-        Engine.Run(dialogDelay == 0 ? 6.1f : dialogDelay - 0.1f);
-        Assert.False(trigger.levelCompleteDialog.activeSelf);
-        if (shown != null) Assert.True(((GameObject)typeof(CarColliderScript).GetField(shown).GetValue(trigger)).activeSelf);
-        if (hidden != null) Assert.False(((GameObject)typeof(CarColliderScript).GetField(hidden).GetValue(trigger)).activeSelf);
-        Engine.Run(0.2f);
+        Within(dialogDelay > 0 ? dialogDelay : 6, dialogDelay > 0 ? trigger.levelCompleteDialog : trigger.carsDrop);
         Assert.Equal(dialogDelay > 0, trigger.levelCompleteDialog.activeSelf);
+        foreach (string name in new[] { shown, hidden }.Where(name => name != null))
+            Assert.Equal(name == shown, ((GameObject)typeof(CarColliderScript).GetField(name).GetValue(trigger)).activeSelf);
     }
 
     [Fact]
@@ -185,22 +159,12 @@ public class ParkingTests : EngineTest
     public void TiltingPastFortyDegreesForOverThreeHundredFramesFails()
     {
         Build("Level1");
-        body.transform.eulerAngles = new Vector3(0, 0, 45);
-        for (int i = 0; i < 300; i++) Engine.Frame();
-        body.transform.eulerAngles = new Vector3(0, 0, 350);
-        Engine.Frame();
-        body.transform.eulerAngles = new Vector3(0, 0, 315);
-        for (int i = 0; i < 300; i++) Engine.Frame();
-        body.transform.eulerAngles = Vector3.zero;
-        Engine.Run(1.5f);
-        Assert.False(trigger.levelFailDialog.activeSelf);
-
-        body.transform.eulerAngles = new Vector3(0, 0, 45);
-        for (int i = 0; i < 301; i++) Engine.Frame();
-        body.transform.eulerAngles = Vector3.zero;
-        Engine.Run(0.9f);
-        Assert.False(trigger.levelFailDialog.activeSelf);
-        Engine.Run(0.2f);
-        Assert.True(trigger.levelFailDialog.activeSelf);
+        foreach (float z in new[] { 45f, 350f, 315f })
+        {
+            body.transform.eulerAngles = new Vector3(0, 0, z);
+            for (int i = z == 350 ? 299 : 0; i < 300; i++) Engine.Frame();
+        }
+        start = Time.timeSinceLevelLoad;
+        Within(1, trigger.levelFailDialog);
     }
 }

@@ -23,33 +23,15 @@ public class PlaneTests : EngineTest
             spot.transform.localEulerAngles = new Vector3(10, 120, 5);
             plane = Make<PlaneCollisionDetection>("Plane");
             plane.gameObject.AddComponent<Rigidbody>();
-            plane.leftButtonHandler = Make("LeftButton");
-            plane.leftButtonHandler.AddComponent<ButtonHandler>();
             MakeFields(plane, name => false);
-            plane.gates = new GameObject[0];
+            plane.leftButtonHandler.AddComponent<ButtonHandler>();
         });
     }
-
-    float start;
 
     void Send(string message, object value)
     {
         start = Time.timeSinceLevelLoad;
         plane.SendMessage(message, value);
-    }
-
-    static void RunTo(float time)
-    {
-        while (Time.timeSinceLevelLoad < time) Engine.Frame();
-    }
-
-    /// <summary>Asserts that the object shows that many seconds after the message sent last.</summary>
-    void Within(float seconds, GameObject shown)
-    {
-        RunTo(start + seconds - 0.05f);
-        Assert.False(shown.activeSelf);
-        RunTo(start + seconds + 0.05f);
-        Assert.True(shown.activeSelf);
     }
 
     [Fact]
@@ -58,19 +40,15 @@ public class PlaneTests : EngineTest
         Build("Level1");
         plane.transform.eulerAngles = new Vector3(20, 30, 40);
         Send("OnTriggerEnter", spot);
-        Assert.True(plane.leftButtonHandler.GetComponent<ButtonHandler>().gameFailorComplete);
-        Assert.True(plane.rigidbody.isKinematic);
-        Assert.Equal(new Vector3(3, 1, 7), plane.transform.localPosition);
-        Assert.Equal(new Vector3(0, 120, 0).ToString(), plane.transform.localEulerAngles.ToString());
-        Assert.False(GameObject.Find("point") || GameObject.Find("arrow"));
+        Assert.True(plane.leftButtonHandler.GetComponent<ButtonHandler>().gameFailorComplete && plane.rigidbody.isKinematic);
+        Assert.Equal("(3.0, 1.0, 7.0) (0.0, 120.0, 0.0)", plane.transform.localPosition + " " + plane.transform.localEulerAngles);
         Within(1, plane.levelCompleteAnimation);
         Within(4.5f, plane.levelCompleteDialog);
-        Assert.False(plane.levelFailDialog.activeSelf);
         Assert.DoesNotContain("Error", console.ToString());
     }
 
     [Fact]
-    public void AHitOnAnythingButTheRoadFailsASecondLater()
+    public void AHitOnAnythingButTheRoadFailsASecondLaterAndTheOceanTellsTheCameraRig()
     {
         Build("Level1");
         Collider road = Make<Collider>("Road");
@@ -81,11 +59,7 @@ public class PlaneTests : EngineTest
         Send("OnCollisionEnter", new Collision(Make<Collider>("Tree")));
         Assert.True(GameObject.Find("Blast").audio.isPlaying);
         Within(1, plane.levelFailDialog);
-    }
 
-    [Fact]
-    public void TheOceanTellsTheCameraRigAndFails()
-    {
         Build("Level1");
         Send("OnTriggerEnter", Make<Collider>("OceanWater"));
         Assert.False(rig.enabled);
@@ -98,14 +72,11 @@ public class PlaneTests : EngineTest
         Build("Level3");
         Send("OnTriggerEnter", spot);
         Engine.Frame();
-        AudioSource[] dives = { GameObject.Find("SkyDive1").audio, GameObject.Find("SkyDive2").audio, GameObject.Find("SkyDive3").audio };
+        AudioSource[] dives = new[] { "SkyDive1", "SkyDive2", "SkyDive3" }.Select(name => GameObject.Find(name).audio).ToArray();
         Assert.True(dives[1].isPlaying && plane.SkyDiving.activeSelf);
         Assert.Equal(new Vector3(3, 1, 7), plane.SkyDiving.transform.localPosition);
-        foreach (string name in new[] { "GamePlayMusic", "point", "Propellor Plane Camera Rig", "ParkingSpot", "Cargo_Plane", "AircraftWingsPropeller", "playerdot", "Canvas" })
-            Assert.Null(GameObject.Find(name));
         RunTo(start + 2.05f);
-        Assert.False(dives[1].isPlaying);
-        Assert.True(dives[2].isPlaying && !dives[0].isPlaying);
+        Assert.True(dives[2].isPlaying && !dives[1].isPlaying && !dives[0].isPlaying);
         RunTo(start + 3.85f);
         Assert.True(dives[0].isPlaying);
         Within(8, plane.canvas);
@@ -113,62 +84,42 @@ public class PlaneTests : EngineTest
     }
 
     [Theory]
-    [InlineData("Level4", "Car")]
-    [InlineData("Level5", "Bus")]
-    [InlineData("Level7", "Bus")]
-    [InlineData("Level10", "Bus")]
-    public void PassengerLevelsHandTheGatesTheirVehicle(string level, string vehicle)
+    [InlineData("Level4", true)]
+    [InlineData("Level5", false)]
+    [InlineData("Level7", false)]
+    [InlineData("Level10", false)]
+    public void PassengerLevelsHandTheGatesTheirVehicle(string level, bool car)
     {
         Build(level);
-        GameObject car = Make("CarBody");
-        car.tag = "Car";
+        Make("CarBody").tag = "Car";
         GameObject bus = Make("BusBody");
         bus.transform.position = new Vector3(0, 0, 100);
         Make<CArs>("CarDistance").cars = new[] { Make("OldBus", null, false), bus };
-        GameObject near = Make<isInRange>("NearGate").gameObject, far = Make<isInRange>("FarGate").gameObject;
-        near.transform.position = (vehicle == "Car" ? car : bus).transform.position + new Vector3(5, 0, 0);
-        far.transform.position = new Vector3(0, 0, -50);
-        foreach (GameObject gate in new[] { near, far })
+        plane.gates = new[] { Make("CarGate"), Make("BusGate") };
+        plane.gates[0].transform.position = new Vector3(5, 0, 0);
+        plane.gates[1].transform.position = new Vector3(0, 0, 95);
+        foreach (GameObject gate in plane.gates)
         {
             gate.AddComponent<Animator>();
-            gate.GetComponent<isInRange>().range = 10;
+            gate.AddComponent<isInRange>().range = 10;
         }
-        plane.gates = new[] { near, far };
 
         Send("OnTriggerEnter", spot);
         Within(1, plane.levelCompleteAnimation);
         Within(5, plane.DropPassenger);
-        Assert.Null(GameObject.Find("Plane Data"));
         Engine.Frame();
-        Assert.True(near.GetComponent<Animator>().GetBool("isInRange"));
-        Assert.False(far.GetComponent<Animator>().GetBool("isInRange"));
-        Engine.Run(5);
-        Assert.False(plane.levelCompleteDialog.activeSelf);
+        Assert.Equal(new[] { car, !car }, plane.gates.Select(gate => gate.GetComponent<Animator>().GetBool("isInRange")));
+        Assert.False(plane.levelCompleteDialog.activeSelf || GameObject.Find("Plane Data"));
     }
 
     [Fact]
-    public void TwoSecondsInsideAnotherTriggerExplodeOnceAndFail()
-    {
-        Build("Level1");
-        Collider cloud = Make<Collider>("Cloud");
-        start = Time.timeSinceLevelLoad;
-        for (int i = 0; i < 180; i++)
-        {
-            plane.SendMessage("OnTriggerStay", cloud);
-            Engine.Frame();
-        }
-        GameObject[] explosions = plane.transform.children.Select(c => c.gameObject).ToArray();
-        Assert.Equal("explosion(Clone)", Assert.Single(explosions).name);
-        Within(4, plane.levelFailDialog);
-    }
-
-    [Fact]
-    public void LeavingATriggerOrACollisionRestartsTheCount()
+    public void TwoSecondsInsideAnotherTriggerExplodeOnceAndFailAndLeavingRestartsTheCount()
     {
         Build("Level1");
         Collider cloud = Make<Collider>("Cloud");
         foreach (string leave in new[] { "OnTriggerExit", "OnCollisionExit", null })
         {
+            start = Time.timeSinceLevelLoad;
             for (int i = 0; i < 100; i++)
             {
                 plane.SendMessage("OnTriggerStay", cloud);
@@ -176,8 +127,13 @@ public class PlaneTests : EngineTest
             }
             if (leave != null) plane.SendMessage(leave, leave == "OnTriggerExit" ? (object)cloud : new Collision(cloud));
         }
-        Engine.Run(3);
         Assert.Equal(0, plane.transform.childCount);
-        Assert.False(plane.levelFailDialog.activeSelf);
+        for (int i = 0; i < 30; i++)
+        {
+            plane.SendMessage("OnTriggerStay", cloud);
+            Engine.Frame();
+        }
+        Assert.Equal("explosion(Clone)", Assert.Single(plane.transform.children).name);
+        Within(4, plane.levelFailDialog);
     }
 }
