@@ -44,6 +44,14 @@ public abstract class EngineTest
 
     protected static T Make<T>(string name, GameObject parent = null) where T : Component { return Make(name, parent).AddComponent<T>(); }
 
+    /// <summary>Runs the frame that a scene change takes and asserts that it went through Loading towards next.</summary>
+    protected static void LeavesThroughLoadingTo(string next)
+    {
+        Engine.Frame();
+        Assert.Equal(next, PlayerPrefs.GetString("NextScene"));
+        Assert.Equal("Loading", Application.loadedLevelName);
+    }
+
     protected static void RunTo(float time)
     {
         while (Time.timeSinceLevelLoad < time) Engine.Frame();

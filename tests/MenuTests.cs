@@ -47,9 +47,7 @@ public class PlaneSelectionTests : EngineTest
         Assert.True(PlayerPrefs.GetInt("Selected Bus") == 2 && screen.lockedImg.activeSelf);
 
         screen.BackButtonClick();
-        Engine.Frame();
-        Assert.Equal("MainMenu", PlayerPrefs.GetString("NextScene"));
-        Assert.Equal("Loading", Application.loadedLevelName);
+        LeavesThroughLoadingTo("MainMenu");
     }
 
     [Fact]
@@ -109,9 +107,7 @@ public class LevelCompleteTests : EngineTest
         Assert.EndsWith(": I am playing this game. You should also try it. Download Now.\nAds: init config\nAds: init null\n", console.ToString());
 
         dialog.NextButtonClick();
-        Engine.Frame();
-        Assert.Equal("Level4", PlayerPrefs.GetString("NextScene"));
-        Assert.Equal("Loading", Application.loadedLevelName);
+        LeavesThroughLoadingTo("Level4");
     }
 
     [Fact]
@@ -143,8 +139,7 @@ public class LevelCompleteTests : EngineTest
             Assert.True((bool)typeof(GameConstants).GetField(flag).GetValue(null) && Time.timeScale == 1);
             Assert.Equal(restart ? level : "MainMenu", PlayerPrefs.GetString("NextScene"));
         }
-        Engine.Frame();
-        Assert.Equal("Loading", Application.loadedLevelName);
+        LeavesThroughLoadingTo("MainMenu");
     }
 }
 
@@ -187,9 +182,7 @@ public class PauseTests : EngineTest
         Assert.True(PlayerPrefs.GetInt("Checkpoint") == 0 && Time.timeScale == 1);
         Assert.Equal("Level6", PlayerPrefs.GetString("NextScene"));
         pause.MainMenuButtonClick();
-        Assert.Equal("MainMenu", PlayerPrefs.GetString("NextScene"));
-        Engine.Frame();
-        Assert.Equal("Loading", Application.loadedLevelName);
+        LeavesThroughLoadingTo("MainMenu");
     }
 }
 
