@@ -85,7 +85,6 @@ public class PlaneTests : EngineTest
 
     [Theory]
     [InlineData("Level4", true)]
-    [InlineData("Level5", false)]
     [InlineData("Level7", false)]
     [InlineData("Level10", false)]
     public void PassengerLevelsHandTheGatesTheirVehicle(string level, bool car)

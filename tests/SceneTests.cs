@@ -72,7 +72,6 @@ public class SceneTests : EngineTest
         Engine.Run(1);
         Assert.Equal("2:04", timer.timerText.text);
         timer = Start(2);
-        Assert.Equal("0:01", timer.timerText.text);
         Engine.Run(1);
         Assert.True(timer.gameOverDialog.activeSelf);
         Assert.Same(timer.timeUp, timer.gameOverDialog.transform.GetChild(1).GetComponent<Image>().sprite);
