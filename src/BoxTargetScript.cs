@@ -14,6 +14,7 @@ public class BoxTargetScript : MonoBehaviour {
 	Transform targetBoxes;
 	int numOfBoxes;
 	int selectedBoxNum;
+	ArrayList deliveredBoxes = new ArrayList();
     public GameObject planeData;
 	// Use this for initialization
 	void Start () {
@@ -28,7 +29,8 @@ public class BoxTargetScript : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider other){
-		if (other.transform.tag.Equals("TruckItem")) {
+		if (other.transform.tag.Equals("TruckItem") && !deliveredBoxes.Contains(other.transform)) {
+            deliveredBoxes.Add(other.transform);
             numOfBoxes++;
             // With numOfBoxes at 3 of 3 this is false and the task completes. Below that, the
             // arrow points back to the Boxes.

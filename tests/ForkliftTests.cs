@@ -54,6 +54,7 @@ public class ForkliftTests : EngineTest
         Assert.True(!target.gameObject.activeSelf && GameObject.Find("TargetArrow"));
 
         Pick(2);
+        Deliver(1);
         Deliver(2);
         Assert.True(target.rigidbody.isKinematic);
         Assert.False(target.controls.activeSelf || GameObject.Find("LiftMode"));
