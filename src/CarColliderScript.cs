@@ -111,11 +111,13 @@ public class CarColliderScript : MonoBehaviour
                 if (colliderCount >= 2)
                 {
                     print("ColliderCount >= 2");
+                    parkingFiller.fillAmount = 0.0f;
                     // Level2 and Level7 swap "Cars Pick" for the cars drop object instead of
                     // finishing the level here.
                     if (Application.loadedLevelName.Equals("Level7") || Application.loadedLevelName.Equals("Level2"))
                     {
-                        GameObject.Find("Cars Pick").SetActive(false);
+                        if (GameObject.Find("Cars Pick"))
+                            GameObject.Find("Cars Pick").SetActive(false);
                         carsDrop.SetActive(true);
                     }
                     else

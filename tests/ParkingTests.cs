@@ -52,8 +52,13 @@ public class ParkingTests : EngineTest
     [Fact]
     public void ParkingOnAMultiCarLevelMovesOnToTheNextSpotAndCar()
     {
-        Build("Level9", 3);
+        Build("Level7", 3);
         CarUserControl main = Make<CarUserControl>("MAIN");
+        Park();
+        Assert.True(!Active(spots.transform.GetChild(0).gameObject) && Active(spots.transform.GetChild(1).gameObject) && body.rigidbody.isKinematic);
+        Assert.Equal(1, main.carIndex);
+        Park();
+        Park();
         for (int i = 0; i < 100; i++)
         {
             trigger.SendMessage("OnTriggerStay", car);
@@ -61,8 +66,6 @@ public class ParkingTests : EngineTest
         }
         Assert.Equal(0.5f, gauge.fillAmount, 3);
         Park();
-        Assert.True(!Active(spots.transform.GetChild(0).gameObject) && Active(spots.transform.GetChild(1).gameObject) && body.rigidbody.isKinematic);
-        Assert.Equal(1, main.carIndex);
         Assert.DoesNotContain("Error", console.ToString());
     }
 
