@@ -24,9 +24,8 @@ public class carCollisionChecking : MonoBehaviour
 			bus = GameObject.Find ("CarDistance").GetComponent < CArs > ().CurrentBus ();
 			if (bus)
 				distance1 = Vector3.Distance (bus.transform.position, gameObject.transform.position);
-				// Not guarded by the bus check, so the last distance is reused when no bus is
-				// found.
-				if (distance1 < 20 && !collided) {
+				// Only a current bus can collide.
+				if (bus && distance1 < 20 && !collided) {
 					print ("Truck has collided");
 					collided = true;
 					// Stops following the spline and hands the body to physics so it can react to

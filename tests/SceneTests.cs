@@ -210,12 +210,14 @@ public class SceneTests : EngineTest
     [Fact]
     public void TheTruckStopsOnceWhenTheCurrentBusComesNear()
     {
-        GameObject bus = Make("Bus");
+        GameObject bus = Make("Bus", null, false);
         Make<CArs>("CarDistance").cars = new[] { Make("OldBus", null, false), bus };
         carCollisionChecking truck = Make<carCollisionChecking>("Truck");
         SWS.splineMove spline = truck.gameObject.AddComponent<SWS.splineMove>();
         truck.gameObject.AddComponent<Rigidbody>().isKinematic = true;
         bus.transform.position = new Vector3(0, 0, 25);
+        Engine.Run(1);
+        bus.SetActive(true);
         Engine.Run(1);
         Assert.True(spline.enabled && truck.rigidbody.isKinematic);
         bus.transform.position = new Vector3(0, 0, 15);
