@@ -37,9 +37,8 @@ public class RotatingArround : MonoBehaviour {
             pos = transform.position;
             touchXDistance += touchDeltaPosition.x;
             touchYDistance += touchDeltaPosition.y;
-            // With a touch, rotation is driven by the Horizontal axis, not the finger delta
-            // computed above.
-            transform.RotateAround(target.transform.position, Vector3.up, Input.GetAxis("Horizontal") * Time.deltaTime * 10);
+            // With a touch, rotation is driven by the finger delta computed above.
+            transform.RotateAround(target.transform.position, Vector3.up, touchDeltaPosition.x * Time.deltaTime * 10);
         }
         else
         {

@@ -51,11 +51,13 @@ public class PropTests : EngineTest
         Assert.True(cart.wheels.All(w => w.brakeTorque == 40));
         Assert.Equal("(5.0, 0.0, 8.0) 90", minimap.transform.position + " " + minimap.transform.eulerAngles.x);
         Assert.Equal(10, orbit.transform.position.x, 2);
+        Input.SetTouches(new Touch { deltaPosition = new Vector2(3, 0) });
+        Engine.Run(3);
         trailer.Race = false;
         GameConstants.isGameOver = true;
         Engine.Frame();
         Assert.True(cart.wheels.All(w => w.brakeTorque == 0));
-        Assert.Equal(10, orbit.transform.position.x, 2);
+        Assert.Equal(-10, orbit.transform.position.x, 2);
 
         Make<BusStop>("BusStop").SendMessage("OnTriggerEnter", Make<Collider>("Bus"));
         Assert.EndsWith("Bus\nUntagged\n", console.ToString());
