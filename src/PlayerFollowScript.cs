@@ -16,7 +16,7 @@ public class PlayerFollowScript : MonoBehaviour
 		transform.position = new Vector3 (target.position.x,transform.position.y,target.position.z);
 		// Pitch 90 looks straight down; Z rotation is derived from the target's heading, as on a
 		// minimap.
-		transform.eulerAngles = new Vector3(90,270, transform.eulerAngles.z - target.eulerAngles.y - 90);
+		transform.eulerAngles = new Vector3(90,270, -target.eulerAngles.y - 90);
 	}
 
 }
