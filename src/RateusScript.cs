@@ -49,7 +49,7 @@ public class RateusScript : MonoBehaviour
 	}
 	public void bugButton_OnClickListener (){
 		buttonSound.Play ();
-		SendFeedbackMail();
+		if (Application.platform == RuntimePlatform.Android) SendFeedbackMail();
 		PlayerPrefs.SetInt ("rateus" ,0);
 		PlayerPrefs.Save ();
 		if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) {
@@ -69,5 +69,7 @@ public class RateusScript : MonoBehaviour
 		oPluginActivityClass = unityPlayer.CallStatic<AndroidJavaObject> ("instance");
 
 		oPluginActivityClass.Call ("sendEmail",AdNetworkID_Android.EMAIL_SUBJECT,AdNetworkID_Android.PACKAGE_NAME,AdNetworkID_Android.EMAIL_VERSION,"feedback@studio.example");
+		oPluginActivityClass.Dispose ();
+		unityPlayer.Dispose ();
 	}
 }

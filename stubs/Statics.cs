@@ -126,13 +126,16 @@ namespace UnityEngine
         }
     }
 
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         readonly string className;
 
         public AndroidJavaObject(string className) { this.className = className; }
 
         public void Call(string methodName, params object[] args) { Log(methodName, args); }
+
+        /// <summary>No Java VM here: there is no reference to release.</summary>
+        public void Dispose() { }
 
         public T CallStatic<T>(string methodName, params object[] args)
         {
