@@ -9,7 +9,8 @@ public class s : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Restarts the clip every frame.
-		transform.audio.Play ();
+		// Starts the clip again whenever it has stopped.
+		if (!transform.audio.isPlaying)
+			transform.audio.Play ();
 	}
 }
