@@ -177,14 +177,14 @@ public class CarColliderScript : MonoBehaviour
                             trailerColliders.GetChild(colliderCount + 1).gameObject.SetActive(true);
                             GameObject.Find("MAIN").SendMessage("SwitchCar", colliderCount + 1);
                         }
-                        else if (Application.loadedLevelName.Equals("Level5") && GameConstants.level8)
+                        else if (Application.loadedLevelName.Equals("Level5") && GameConstants.level5)
                         {
                             controls.SetActive(false);
                             parkingFiller.gameObject.SetActive(false);
                             // One-shot flag for Level5. Once cleared, the next full gauge there
                             // takes the completion branch. GameCompleteScript sets it back to true
                             // on restart or main menu.
-                            GameConstants.level8 = false;
+                            GameConstants.level5 = false;
                             passenger.SetActive(true);
                             StartCoroutine(playAnimationLevel4andAxtivePlan(6));
 
@@ -309,7 +309,7 @@ public class CarColliderScript : MonoBehaviour
                             print("level10 yahooooo  ");
                             StartCoroutine(ShowLevelCompleteDialog(2.0f));
                         }
-                        else if (GameConstants.level8 == false && Application.loadedLevelName.Equals("Level5"))
+                        else if (GameConstants.level5 == false && Application.loadedLevelName.Equals("Level5"))
                         {
                             StartCoroutine(ShowLevelCompleteDialog(1.0f));
                         }

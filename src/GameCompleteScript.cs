@@ -105,7 +105,7 @@ public class GameCompleteScript : GSSNetworkHandlerDelegate
     public void MainMenuButtonClick()
     {
         // Statics survive scene loads, so the one-shot level flags cleared by CarColliderScript
-        // are set back before leaving. The level8 flag belongs to Level5.
+        // are set back before leaving.
         if (Application.loadedLevelName.Equals("Level4"))
         {
             GameConstants.level4 = true;
@@ -113,7 +113,7 @@ public class GameCompleteScript : GSSNetworkHandlerDelegate
         }
         else if (Application.loadedLevelName.Equals("Level5"))
         {
-            GameConstants.level8 = true;
+            GameConstants.level5 = true;
         }
         else if (Application.loadedLevelName.Equals("Level10"))
         {
@@ -135,7 +135,7 @@ public class GameCompleteScript : GSSNetworkHandlerDelegate
         }
         else if (Application.loadedLevelName.Equals("Level5"))
         {
-            GameConstants.level8 = true;
+            GameConstants.level5 = true;
         }
         else if (Application.loadedLevelName.Equals("Level10"))
         {

@@ -17,13 +17,11 @@ public class GameConstants : MonoBehaviour
     public static bool isDestinationReached = false;
     public static int passengersSpawnCount = 0;
     public static int totalPassengers = 4;
-    public static bool level5 = true;
     public static bool level4 = true;
     /// <summary>
-    /// Gates Level5's plane sequence, not Level8. Cleared on first use and set back by
-    /// GameCompleteScript.
+    /// Gates Level5's plane sequence. Cleared on first use and set back by GameCompleteScript.
     /// </summary>
-    public static bool level8 = true;
+    public static bool level5 = true;
     public static bool level10 = true;
     public static bool canLookAt = false;
 

@@ -74,11 +74,11 @@ public class PauseScript : MonoBehaviour
 
 	public void MainMenuButtonClick()
 	{
-		// Level5 sets level8, not level5; the flag names do not match the scene names one to one.
+		// Each one-shot level flag is set back before leaving.
 		if (Application.loadedLevelName.Equals("Level4")) {
 			GameConstants.level4=true;
 		} else if (Application.loadedLevelName.Equals("Level5")) {
-			GameConstants.level8=true;
+			GameConstants.level5=true;
 		} else if (Application.loadedLevelName.Equals("Level10")) {
 			GameConstants.level10=true;
 		}
@@ -100,7 +100,7 @@ public class PauseScript : MonoBehaviour
 		if (Application.loadedLevelName.Equals("Level4")) {
 			GameConstants.level4=true;
 		} else if (Application.loadedLevelName.Equals("Level5")) {
-			GameConstants.level8=true;
+			GameConstants.level5=true;
 		} else if (Application.loadedLevelName.Equals("Level10")) {
 			GameConstants.level10=true;
 		}

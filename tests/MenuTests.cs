@@ -126,7 +126,7 @@ public class LevelCompleteTests : EngineTest
 
     [Theory]
     [InlineData("Level4", "level4")]
-    [InlineData("Level5", "level8")]
+    [InlineData("Level5", "level5")]
     [InlineData("Level10", "level10")]
     public void RestartAndMainMenuSetTheOneShotFlagBackAndLeaveThroughLoading(string level, string flag)
     {

@@ -115,7 +115,7 @@ public class ParkingTests : EngineTest
 
     [Theory]
     [InlineData("Level4", "level4", 2f)]
-    [InlineData("Level5", "level8", 1f)]
+    [InlineData("Level5", "level5", 1f)]
     [InlineData("Level10", "level10", 2f)]
     public void OneShotLevelsDropOffFirstThenCompleteOnTheNextPark(string level, string flag, float dialogDelay)
     {
