@@ -186,7 +186,7 @@ public class CarColliderScript : MonoBehaviour
                             // on restart or main menu.
                             GameConstants.level5 = false;
                             passenger.SetActive(true);
-                            StartCoroutine(playAnimationLevel4andAxtivePlan(6));
+                            StartCoroutine(SwapPassengerForCarsDrop(6));
 
                             // passenger was just activated, so this depends only on its parents
                             // being active.
@@ -210,7 +210,7 @@ public class CarColliderScript : MonoBehaviour
                             GameConstants.level4 = false;
                             passenger.SetActive(true);
                             PlanAnimation.SetActive(false);
-                            StartCoroutine(playAnimationLevel4andAxtivePlan(6));
+                            StartCoroutine(SwapPassengerForCarsDrop(6));
 
                                 if (passenger.activeInHierarchy)
                                 {
@@ -256,7 +256,7 @@ public class CarColliderScript : MonoBehaviour
                             parkingFiller.gameObject.SetActive(false);
                             PlanAnimation.SetActive(false);
                             passenger.SetActive(true);
-                            StartCoroutine(playAnimationLevel4andAxtivePlan(6));
+                            StartCoroutine(SwapPassengerForCarsDrop(6));
 
                             if (passenger.activeInHierarchy)
                             {
@@ -281,7 +281,7 @@ public class CarColliderScript : MonoBehaviour
                             parkingFiller.gameObject.SetActive(false);
                             PlanAnimation.SetActive(false);
                             passenger.SetActive(true);
-                            StartCoroutine(playAnimationLevel4andAxtivePlan(6));
+                            StartCoroutine(SwapPassengerForCarsDrop(6));
 
                             if (passenger.activeInHierarchy)
                             {
@@ -383,7 +383,7 @@ public class CarColliderScript : MonoBehaviour
     }
 
 
-    IEnumerator playAnimationLevel4andAxtivePlan(float delay)
+    IEnumerator SwapPassengerForCarsDrop(float delay)
    {
        yield return new WaitForSeconds(delay);
        passenger.SetActive(false);

@@ -12,11 +12,11 @@ public class LoadingScript : MonoBehaviour {
 	/// delay it.
 	/// </summary>
 	void Start () {
-		StartCoroutine(myFunc());
+		StartCoroutine(LoadNextScene());
 	
 	}
 	//Function duel Responasabilities: Renders Level while waiting for animation to finils.
-	IEnumerator myFunc()
+	IEnumerator LoadNextScene()
 	{
 		// The scene name must be stored under NextScene before this scene loads.
 		async = Application.LoadLevelAsync(PlayerPrefs.GetString("NextScene"));

@@ -110,7 +110,7 @@ public class PlaneCollisionDetection : MonoBehaviour {
                 StartCoroutine(ShowLevelCompleteAnimation(1f));
                 // Levels 4, 5, 7 and 10 show no complete dialog here. They switch to passenger
                 // drop-off 5 seconds after landing.
-                StartCoroutine(Level4and5CarPackSetActive(5f));
+                StartCoroutine(SwitchToPassengerDrop(5f));
             }
             else if (Application.loadedLevelName.Equals("Level8"))
             {
@@ -128,7 +128,7 @@ public class PlaneCollisionDetection : MonoBehaviour {
             else if (Application.loadedLevelName.Equals("Level10"))
             {
                 StartCoroutine(ShowLevelCompleteAnimation(1f));
-                StartCoroutine(Level4and5CarPackSetActive(5f));
+                StartCoroutine(SwitchToPassengerDrop(5f));
 
             }
             else if (Application.loadedLevelName.Equals("Level4") || Application.loadedLevelName.Equals("Level5"))
@@ -136,7 +136,7 @@ public class PlaneCollisionDetection : MonoBehaviour {
                  
                 print("is in level4 check ");
                 StartCoroutine(ShowLevelCompleteAnimation(1f));
-                StartCoroutine(Level4and5CarPackSetActive(5f)); 
+                StartCoroutine(SwitchToPassengerDrop(5f)); 
             }
             else
             {
@@ -226,7 +226,7 @@ public class PlaneCollisionDetection : MonoBehaviour {
         canvas.SetActive(true);
     }
 
-    IEnumerator Level4and5CarPackSetActive (float delay)
+    IEnumerator SwitchToPassengerDrop (float delay)
     {
         yield return new WaitForSeconds(delay);
         if (GameObject.Find("Plane Data"))

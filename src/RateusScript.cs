@@ -63,13 +63,12 @@ public class RateusScript : MonoBehaviour
 	/// build.
 	/// </summary>
 	public void SendFeedbackMail() {
-		AndroidJavaObject oPluginActivityClass;
-		// Despite its name, this handle refers to the mail plugin class, not the Unity player.
-		AndroidJavaClass unityPlayer = new AndroidJavaClass ("com.oas.emailcompose.EmailActivity");
-		oPluginActivityClass = unityPlayer.CallStatic<AndroidJavaObject> ("instance");
+		AndroidJavaObject mailPlugin;
+		AndroidJavaClass mailPluginClass = new AndroidJavaClass ("com.oas.emailcompose.EmailActivity");
+		mailPlugin = mailPluginClass.CallStatic<AndroidJavaObject> ("instance");
 
-		oPluginActivityClass.Call ("sendEmail",AdNetworkID_Android.EMAIL_SUBJECT,AdNetworkID_Android.PACKAGE_NAME,AdNetworkID_Android.EMAIL_VERSION,"feedback@studio.example");
-		oPluginActivityClass.Dispose ();
-		unityPlayer.Dispose ();
+		mailPlugin.Call ("sendEmail",AdNetworkID_Android.EMAIL_SUBJECT,AdNetworkID_Android.PACKAGE_NAME,AdNetworkID_Android.EMAIL_VERSION,"feedback@studio.example");
+		mailPlugin.Dispose ();
+		mailPluginClass.Dispose ();
 	}
 }

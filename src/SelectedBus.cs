@@ -18,13 +18,13 @@ public class SelectedBus : MonoBehaviour {
 	void SetSelectedBus()
 	{
 		// Defaults to 1; a value outside 1 to 3 activates no plane.
-		int x = PlayerPrefs.GetInt ("Selected Bus", 1);
+		int selectedBusNum = PlayerPrefs.GetInt ("Selected Bus", 1);
 
-		if (x == 1)
+		if (selectedBusNum == 1)
 			Plane1.SetActive (true);
-		else if (x == 2)
+		else if (selectedBusNum == 2)
 			Plane2.SetActive (true);
-		else if (x == 3)
+		else if (selectedBusNum == 3)
 			Plane3.SetActive (true);
 	}
 }

@@ -29,7 +29,7 @@ public class TimerScript : MonoBehaviour
 		// Decremented before display, so a time of 90 first shows 1:29.
 		timeOfLevel--;
 		if (timeOfLevel >0f) {
-			timerText.text = ToMiutesSeconds ((int)timeOfLevel);
+			timerText.text = ToMinutesSeconds ((int)timeOfLevel);
 		} else if(timeOfLevel <= 0f) {
 			gameOverDialog.transform.GetChild (1).GetComponent<Image> ().sprite = timeUp;
 			gameOverDialog.SetActive (true);
@@ -43,12 +43,12 @@ public class TimerScript : MonoBehaviour
 		InvokeRepeating ("GameTimer", 0f, 1f);
 	}
 
-	string ToMiutesSeconds (int time)
+	string ToMinutesSeconds (int time)
 	{
-		int changedTime = time / 60;
-		int modTime = time % 60;
+		int minutes = time / 60;
+		int seconds = time % 60;
 		// Pads only seconds; 125 becomes "2:05".
-		string result = changedTime + ":" + modTime.ToString("00");
+		string result = minutes + ":" + seconds.ToString("00");
 		return result;
 	}
 

@@ -9,13 +9,13 @@ public class Utils {
 	/// 800.
 	/// </summary>
 	public static float getX (float valX) {
-		float val1 = (valX/c_screenWidth)*100.0f;
-		return (val1/100.0f)*Screen.width;
+		float percent = (valX/c_screenWidth)*100.0f;
+		return (percent/100.0f)*Screen.width;
 	}
 
 	public static float getY (float valY) {
-		float val1 = (valY/c_screenHeight)*100.0f;
-		return (val1/100.0f)*Screen.height;
+		float percent = (valY/c_screenHeight)*100.0f;
+		return (percent/100.0f)*Screen.height;
 	}
 
 	public bool isBackKeyPressed () {
@@ -23,12 +23,12 @@ public class Utils {
 	}
 
 	public static float percX(float valX){
-		float val1 = (valX/c_screenWidth)*100.0f;
-		return (val1/100.0f)*Screen.width;
+		float percent = (valX/c_screenWidth)*100.0f;
+		return (percent/100.0f)*Screen.width;
 	}
 
 	public static float percY(float valY){
-		float val1 = (valY/c_screenHeight)*100.0f;
-		return (val1/100.0f)*Screen.height;
+		float percent = (valY/c_screenHeight)*100.0f;
+		return (percent/100.0f)*Screen.height;
 	}
 }

@@ -4,7 +4,7 @@ public class carCollisionChecking : MonoBehaviour
 {
 		private bool collided;
 		private GameObject bus;
-		private float distance1;
+		private float distance;
 
 		// Use this for initialization
 		void Start ()
@@ -23,9 +23,9 @@ public class carCollisionChecking : MonoBehaviour
 			// Looks up CarDistance by name every frame; it must exist and carry a CArs component.
 			bus = GameObject.Find ("CarDistance").GetComponent < CArs > ().CurrentBus ();
 			if (bus)
-				distance1 = Vector3.Distance (bus.transform.position, gameObject.transform.position);
+				distance = Vector3.Distance (bus.transform.position, gameObject.transform.position);
 				// Only a current bus can collide.
-				if (bus && distance1 < 20 && !collided) {
+				if (bus && distance < 20 && !collided) {
 					print ("Truck has collided");
 					collided = true;
 					// Stops following the spline and hands the body to physics so it can react to

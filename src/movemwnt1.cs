@@ -9,7 +9,7 @@ public class movemwnt1 : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// After 3.4 s this object hides itself and shows the mission dialog.
-		StartCoroutine ("stchr");
+		StartCoroutine ("ShowMissionDialog");
 	}
 	
 	// Update is called once per frame
@@ -19,7 +19,7 @@ public class movemwnt1 : MonoBehaviour {
 		transform.LookAt (Target);
 	}
 
-	IEnumerator stchr()
+	IEnumerator ShowMissionDialog()
 	{
 		yield return new WaitForSeconds (3.4f);
 		missionD.gameObject.SetActive(true);

@@ -4,7 +4,7 @@ using System.Collections;
 public class planecrashed1 : MonoBehaviour {
 
 	public GameObject     kilperson,person1, person2,missionDailoges;
-	private bool counter; 
+	private bool clipsPlayed; 
 	// Use this for initialization
 	void Start () {
 		StartCoroutine("plane");
@@ -12,12 +12,12 @@ public class planecrashed1 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		counter = false ;
+		clipsPlayed = false ;
 	}
 	IEnumerator plane()
 	{
 		yield return new WaitForSeconds(1.2f);
-		if(!counter)
+		if(!clipsPlayed)
 		{
 			// Assumes legacy Animation clips named "death" and "IDLE" exist.
 			kilperson.animation.Play ("death");
@@ -27,7 +27,7 @@ public class planecrashed1 : MonoBehaviour {
 			// Throws if no active object has the tag.
 			GameObject.FindWithTag("bulletSpark").gameObject.SetActive(false);
 			GameObject.FindWithTag("bulletSpark1").gameObject.SetActive(false);
-			counter = true;
+			clipsPlayed = true;
 		}
 		yield return new WaitForSeconds(2f);
 		missionDailoges.SetActive (true);
