@@ -15,14 +15,14 @@ public class BusStop : MonoBehaviour {
 	/// </summary>
 	void OnTriggerStay(Collider  other ) {
 		print(other.transform.name ) ;
-        print(other.transform.collider.tag);
+        print(other.tag);
 
 	}
 	
 	void OnTriggerEnter(Collider other){
 
 		print(other.transform.name ) ;
-		print(other.transform.collider.tag); 
+		print(other.tag); 
 	}
 	
 }

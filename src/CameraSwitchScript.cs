@@ -31,7 +31,7 @@ public class CameraSwitchScript : MonoBehaviour {
     // Update is called once per frame
     void Update () {
 
-		if(Input.GetMouseButtonDown(0) && Mybutton.HitChecker (gameObject.transform.gameObject, UpperCamera)){
+		if(Input.GetMouseButtonDown(0) && Mybutton.HitChecker (gameObject, UpperCamera)){
             audio.PlayOneShot(clip);
             if (FlagForCameraChange == false)
 			{

@@ -431,8 +431,7 @@ public class CarColliderScript : MonoBehaviour
     {
         print("called from car control");
         GameConstants.isDestinationReached = true;
-        var passengerTotal = GameConstants.totalPassengers;
-        print("is in destination script " + passengerTotal);
+        print("is in destination script " + GameConstants.totalPassengers);
 
         // passengersCount starts at 0 and drops by one per pass. With 4 passengers the delays are
         // 4-0-1=3, then 4, 5 and 6 s, so the drops are staggered one second apart.

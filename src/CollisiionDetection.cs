@@ -22,7 +22,7 @@ public class CollisiionDetection : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.collider.tag.Equals("Car"))
+        if (other.tag.Equals("Car"))
         {
             print("Car CollissionDetection");
             // Find only sees active objects, so these must be active when the car falls in.

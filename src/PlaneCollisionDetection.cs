@@ -46,7 +46,7 @@ public class PlaneCollisionDetection : MonoBehaviour {
     }
 
 	void OnTriggerEnter(Collider other){
-        print("" + other.collider.tag);
+        print(other.tag);
 		if (other.transform.name.Equals ("OceanWater")) {
             print ("in ocean water  ");
 			// In water the camera rig is told first, and the fail dialog follows 0.75 seconds
@@ -164,7 +164,7 @@ public class PlaneCollisionDetection : MonoBehaviour {
 			float previousTimer = collisionTimer;
 			// This counts seconds spent inside any trigger whose tag is not "ParkingSpot", and it
 			// resets on trigger exit.
-			collisionTimer += 1f*Time.deltaTime;
+			collisionTimer += Time.deltaTime;
 			// The explosion fires only on the frame the count crosses 2. At 60 fps that is about
 			// frame 120, and it does not repeat while the plane stays inside.
 			if(previousTimer < 2 && collisionTimer >= 2){
@@ -242,14 +242,14 @@ public class PlaneCollisionDetection : MonoBehaviour {
         {
             foreach (GameObject gate in gates)
             {
-                gate.gameObject.GetComponent<isInRange>().updateCarReference();
+                gate.GetComponent<isInRange>().updateCarReference();
             }
         }
         else
         {
             foreach (GameObject gate in gates)
             {
-                gate.gameObject.GetComponent<isInRange>().updateBusReference();
+                gate.GetComponent<isInRange>().updateBusReference();
             }
         }
         
@@ -268,7 +268,7 @@ public class PlaneCollisionDetection : MonoBehaviour {
         yield return new WaitForSeconds(delay);
         foreach(GameObject gate in gates)
         {
-            gate.gameObject.GetComponent<isInRange>().updateCarReference();
+            gate.GetComponent<isInRange>().updateCarReference();
         }
     
     }

@@ -12,7 +12,7 @@ public class PlaneTriggerScript : MonoBehaviour
 	{
 		cubeEntered =   true;
 		// Zeroes this object's own velocity, stopping it dead on entry.
-		transform.gameObject.rigidbody.velocity = new Vector3 (0, 0, 0);
+		rigidbody.velocity = Vector3.zero;
 	}
 	// Use this for initialization
 	void Start () {

@@ -11,6 +11,6 @@ public class RotationScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	  // Spins about local Y at speed degrees per second, independent of frame rate.
-	  transform.Rotate(0, 1 * speed * Time.deltaTime, 0);
+	  transform.Rotate(0, speed * Time.deltaTime, 0);
 	}
 }

@@ -48,8 +48,7 @@ public class TimerScript : MonoBehaviour
 		int minutes = time / 60;
 		int seconds = time % 60;
 		// Pads only seconds; 125 becomes "2:05".
-		string result = minutes + ":" + seconds.ToString("00");
-		return result;
+		return minutes + ":" + seconds.ToString("00");
 	}
 
 	public void hideTimer()

@@ -25,8 +25,8 @@ public class planecrashed1 : MonoBehaviour {
 			person1.animation.Play("IDLE");
 			person2.animation.Play("IDLE");
 			// Throws if no active object has the tag.
-			GameObject.FindWithTag("bulletSpark").gameObject.SetActive(false);
-			GameObject.FindWithTag("bulletSpark1").gameObject.SetActive(false);
+			GameObject.FindWithTag("bulletSpark").SetActive(false);
+			GameObject.FindWithTag("bulletSpark1").SetActive(false);
 			clipsPlayed = true;
 		}
 		yield return new WaitForSeconds(2f);
