@@ -15,7 +15,7 @@ public class LoadingScript : MonoBehaviour {
 		StartCoroutine(LoadNextScene());
 	
 	}
-	//Function duel Responasabilities: Renders Level while waiting for animation to finils.
+	//Two jobs at once: loads the level while waiting for the animation to finish.
 	IEnumerator LoadNextScene()
 	{
 		// The scene name must be stored under NextScene before this scene loads.

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class unCheckLoading : MonoBehaviour {
 	/*
-	 * Loading - small panel in bottom right when dragging Snake.
+	 * Loading - small panel in bottom right.
 	 * Invoke function to hide load animation after a wait.
 	 */ 
 	public GameObject load;
