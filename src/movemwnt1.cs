@@ -23,6 +23,6 @@ public class movemwnt1 : MonoBehaviour {
 	{
 		yield return new WaitForSeconds (3.4f);
 		missionD.gameObject.SetActive(true);
-		transform.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 }
