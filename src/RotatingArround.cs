@@ -27,8 +27,8 @@ public class RotatingArround : MonoBehaviour {
         {
             // Get movement of the finger since last frame
             touchDeltaPosition = Input.GetTouch(0).deltaPosition;
-            // Divides delta by a 1024x768 reference, then the lines below multiply by it again, so the
-            // net result is delta times touchSpeed.
+            // Divides delta by a 1024x768 reference, then the lines below multiply by it again, so
+            // the net result is delta times touchSpeed.
             touchDeltaPositionWindowPercentage.x = (touchDeltaPosition.x * 100 ) / 1024.0f / 100.0f;
             touchDeltaPositionWindowPercentage.y = (touchDeltaPosition.y * 100 ) / 768.0f /100.0f;
 
